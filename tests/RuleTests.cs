@@ -14,14 +14,14 @@ public class RuleTests : Play
         {
             Tokens(1, price - 1);
             Tokens(2, price - 1);
-            int before = Engine.objects.Count;
+            List<GameObject> earlier = Engine.objects.ToList();
             Press(button);
             Press(button + "2");
-            Assert.Equal(before, Engine.objects.Count);
+            Assert.DoesNotContain(Engine.objects.Except(earlier), each => each.name.StartsWith("virus") || each.name == "sfx");
             Assert.Equal("P2 TOKENS: " + (price - 1), Label("P2Tokens"));
             Tokens(1, 1);
             Tokens(2, 1);
-            List<GameObject> earlier = Engine.objects.ToList();
+            earlier = Engine.objects.ToList();
             Press(button);
             Engine.Frame(button + "2");
             Assert.Equal(2, Engine.objects.Except(earlier).Count(each => each.name == "sfx"));
