@@ -167,8 +167,6 @@ public class WebTests : Play
         Assert.True(Engine.objects.Count(seen.Contains) < seen.Count / 2);
     }
 
-    static string Sprite(GameObject thing) => thing.GetComponent<SpriteRenderer>().sprite.name;
-
     /// <summary>
     /// The nearest package still to catch ahead of the avatar.
     /// </summary>
@@ -231,8 +229,6 @@ public class WebTests : Play
 
 public class UnitTests : Play
 {
-    static float HP(string bar) => Find(bar).GetComponent<Animator>().GetFloat("HP");
-
     [Fact]
     public void UnitsStepTowardsTheRivalFightAndTheWinnerMovesOn()
     {

@@ -50,6 +50,10 @@ public abstract class Play
 
     protected static string Label(string name) => Find(name).GetComponent<Text>().text;
 
+    protected static string Sprite(GameObject thing) => thing.GetComponent<SpriteRenderer>().sprite.name;
+
+    protected static float HP(string bar) => Find(bar).GetComponent<Animator>().GetFloat("HP");
+
     protected static string Look(GameObject thing) => thing.GetComponent<Animator>().runtimeAnimatorController?.name;
 
     protected static void Tokens(int player, int tokens) => Object.FindObjectOfType<UIManager>().IncrementPoints(player, tokens);

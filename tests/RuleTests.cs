@@ -47,12 +47,12 @@ public class RuleTests : Play
         Press("Virus2");
         Frames(40, "Horizontal=-1");
         Assert.NotEmpty(All("sfxHPDamaged"));
-        Assert.Equal(0f, Find("Player1HealthBar").GetComponent<Animator>().GetFloat("HP"));
+        Assert.Equal(0f, HP("Player1HealthBar"));
         while ((Find("virus") ?? Find("virus2")) != null && Time.frameCount < 1600)
             Engine.Frame();
         Assert.Null(Find("Resetter"));
-        Assert.Equal(2f, Find("Player1HealthBar").GetComponent<Animator>().GetFloat("HP"));
-        Assert.Equal(2f, Find("Player2HealthBar").GetComponent<Animator>().GetFloat("HP"));
+        Assert.Equal(2f, HP("Player1HealthBar"));
+        Assert.Equal(2f, HP("Player2HealthBar"));
     }
 
     /// <summary>
@@ -64,7 +64,8 @@ public class RuleTests : Play
     {
         Begin("Gameplay", 4);
         Frames(62, "Vertical=0.2", "Vertical2=0.2");
-        Transform package = Find("Package").transform;
+        GameObject found = Find("Package");
+        Transform package = found.transform;
         float x = package.position.x;
         bool dash = false;
         while (package.position.x > -1f)
@@ -75,7 +76,7 @@ public class RuleTests : Play
             Engine.Frame(Steer("Player1", "Vertical", above), Steer("Player2", "Vertical2", above), dash ? "Horizontal=1" : "");
         }
         Assert.Equal("hooh\npoop\n", printed.ToString());
-        Assert.Equal("neutral", package.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("neutral", Sprite(found));
         Assert.Equal("P2 TOKENS: 0", Label("P2Tokens"));
     }
 }

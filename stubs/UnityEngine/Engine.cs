@@ -151,7 +151,8 @@ namespace UnityEngine
                     BoxCollider2D a = boxes[i], b = boxes[j];
                     if (!Touch(a, b))
                         continue;
-                    bool first = now.Add((a, b)) && !touching.Contains((a, b));
+                    now.Add((a, b));
+                    bool first = !touching.Contains((a, b));
                     if (a.isTrigger || b.isTrigger)
                     {
                         Tell(a, first ? "OnTriggerEnter2D" : "OnTriggerStay2D", b);
