@@ -48,9 +48,6 @@ public class InboxScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        // The damage sound plays on every trigger entry, including colliders that cause no damage.
-        Instantiate(sfxHPDamaged);
-
         if (this.tag == "Player1")
         {
             // Player one's inbox is damaged only by virus2 objects, and player two's only by
@@ -58,6 +55,7 @@ public class InboxScript : MonoBehaviour
             if (col.tag == "virus2")
             {
                 health += 2;
+                Instantiate(sfxHPDamaged);
                 Destroy(col.gameObject);
                 Instantiate(particle, transform.position, transform.rotation);
             }
@@ -68,6 +66,7 @@ public class InboxScript : MonoBehaviour
             if (col.tag == "virus")
             {
                 health += 2;
+                Instantiate(sfxHPDamaged);
                 Destroy(col.gameObject);
                 Instantiate(particle, transform.position, transform.rotation);
             }

@@ -43,13 +43,13 @@ public class Player1 : MonoBehaviour
 
             if (!dead)
             {
-                // Only one bound is handled per frame, in this order. A value of size/9*16 is the
+                // The bounds are handled in this order. A value of size/9*16 is the
                 // half-width for a 16:9 view, e.g. size 5 gives 8.89.
                 if (y >= mainCamera.orthographicSize + 1)
                 {
                     y = mainCamera.orthographicSize + 1;
                 }
-                else if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1)
+                if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1)
                 {
                     x = -(mainCamera.orthographicSize / 9 * 16) + 1;
                 }
@@ -57,7 +57,7 @@ public class Player1 : MonoBehaviour
                 {
                     x = mainCamera.orthographicSize / 9 * 16 - 3;
                 }
-                else if (y <= -3.0f)
+                if (y <= -3.0f)
                 {
                     playSound = true;
                     timer = 3f;

@@ -44,12 +44,11 @@ public class Player2 : MonoBehaviour
             if (!dead)
             {
                 // Same bounds as player one: top, left, right, then the death floor at y = -3.
-                // Only one bound applies per frame.
                 if (y >= mainCamera.orthographicSize + 1)
                 {
                     y = mainCamera.orthographicSize + 1;
                 }
-                else if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1)
+                if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1)
                 {
                     x = -(mainCamera.orthographicSize / 9 * 16) + 1;
                 }
@@ -57,7 +56,7 @@ public class Player2 : MonoBehaviour
                 {
                     x = mainCamera.orthographicSize / 9 * 16 - 3;
                 }
-                else if (y <= -3.0f)
+                if (y <= -3.0f)
                 {
                     playSound = true;
                     timer = 3f;

@@ -109,10 +109,11 @@ public class VirusScript : MonoBehaviour
             {
                 // Damage is dealt every physics step while the units overlap, not once per
                 // contact.
-                if ((col.tag == "virus" && col.gameObject.GetComponent<VirusScript>().GetVirusType() != 4) || (col.tag == "virus2" && col.gameObject.GetComponent<VirusScript>().GetVirusType() != 4))
+                if ((col.tag == "virus" && col.gameObject.GetComponent<VirusScript>().GetVirusType() != 4) || (col.tag == "virus2" && col.gameObject.GetComponent<VirusScript>().GetVirusType() != 4) || col.tag == "Player1" || col.tag == "Player2")
                 {
                     moving = false;
-                    col.gameObject.GetComponent<VirusScript>().TakeDamage(attack);
+                    if (col.tag == "virus" || col.tag == "virus2")
+                        col.gameObject.GetComponent<VirusScript>().TakeDamage(attack);
                     oldFrameCount = frameCount;
                     enemy = col.gameObject;
                 }

@@ -254,6 +254,20 @@ public class UnitTests : Play
         Assert.Same(bot, Find("virus"));
     }
 
+    [Fact]
+    public void TheRivalsAvatarStopsAUnit()
+    {
+        Begin("Gameplay");
+        Tokens(2, 50);
+        Press("Virus2");
+        while (Time.frameCount < 50)
+            Engine.Frame("Horizontal=1", Steer("Player1", "Vertical", 3f));
+        Frames(60);
+        float x = At("virus2").x;
+        Frames(200);
+        Assert.Equal(x, At("virus2").x);
+    }
+
     [Theory]
     [InlineData("Virus2", "Player1HealthBar", "PlayerTwoWins")]
     [InlineData("Virus", "Player2HealthBar", "PlayerOneWins")]
@@ -265,12 +279,12 @@ public class UnitTests : Play
         for (int i = 0; i < 9; i++)
             Press(unit);
         while (HP(bar) < 16 && Time.frameCount < 1200)
-            Engine.Frame();
+            Engine.Frame(aloft);
         Assert.Equal(16f, HP(bar));
         Assert.Single(All(unit.ToLower()));
         Assert.Equal("Gameplay", Engine.scene);
         while (Engine.scene == "Gameplay" && Time.frameCount < 1200)
-            Engine.Frame();
+            Engine.Frame(aloft);
         Assert.Equal(winner, Engine.scene);
         Assert.NotNull(Find("Fanfare"));
     }

@@ -14,6 +14,11 @@ public abstract class Play
 {
     protected readonly StringWriter printed = new StringWriter();
 
+    /// <summary>
+    /// Holds both avatars at the top, clear of the units below.
+    /// </summary>
+    protected static readonly string[] aloft = { "Vertical=1", "Vertical2=1" };
+
     static Play()
     {
         Scenes.Register();

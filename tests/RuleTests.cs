@@ -8,10 +8,10 @@ public class RuleTests : Play
     [Fact]
     public void EachUnitCostsItsPriceAndTooFewTokensBuyNothing()
     {
-        Begin("Gameplay");
         var units = new[] { ("Virus", 50, 0.75f, "virus"), ("Bot", 150, 0.2f, "bot"), ("Pasta", 100, 0.5f, "pasta"), ("Spam", 100, 0.5f, "spam"), ("Horse", 200, 0.5f, "horse") };
         foreach ((string button, int price, float speed, string look) in units)
         {
+            Begin("Gameplay");
             Tokens(1, price - 1);
             Tokens(2, price - 1);
             List<GameObject> earlier = Engine.objects.ToList();
@@ -46,10 +46,10 @@ public class RuleTests : Play
         Press("Horse");
         Press("Virus2");
         Frames(40, "Horizontal=-1");
-        Assert.NotEmpty(All("sfxHPDamaged"));
+        Assert.Empty(All("sfxHPDamaged"));
         Assert.Equal(0f, HP("Player1HealthBar"));
         while ((Find("virus") ?? Find("virus2")) != null && Time.frameCount < 1600)
-            Engine.Frame();
+            Engine.Frame(aloft);
         Assert.Null(Find("Resetter"));
         Assert.Equal(2f, HP("Player1HealthBar"));
         Assert.Equal(2f, HP("Player2HealthBar"));
