@@ -4,7 +4,7 @@ public class VirusScript : MonoBehaviour
 {
     float x, y, z, speed;
     int frameCount, oldFrameCount;
-    int health, attack, rand;
+    int health, attack, virusType;
     bool moving;
     public GameObject resetter;
     public GameObject particle;
@@ -23,43 +23,43 @@ public class VirusScript : MonoBehaviour
         anim = GetComponent<Animator>();
         gameManager = FindObjectOfType<GameManagerScript>();
         spawnScript = FindObjectOfType<VirusSpawnScript>();
-        rand = spawnScript.GetVirusType();
+        virusType = spawnScript.GetVirusType();
 
         // Stats by type are health / attack / speed. 4 is the horse: 100 health, no attack, and
         // damage never applies.
-        if (rand == 0) // if it's a virus
+        if (virusType == 0) // if it's a virus
         {
             anim.runtimeAnimatorController = virus;
             health = 5; attack = 1; speed = 0.75f;
         }
-        else if (rand == 1) // if it's a bot
+        else if (virusType == 1) // if it's a bot
         {
             anim.runtimeAnimatorController = bot;
             health = 20; attack = 1; speed = 0.2f;
         }
-        else if (rand == 2) // it's pasta
+        else if (virusType == 2) // it's pasta
         {
             anim.runtimeAnimatorController = pasta;
             health = 1; attack = 10; speed = 0.5f;
         }
-        else if (rand == 3) // it's spam
+        else if (virusType == 3) // it's spam
         {
             anim.runtimeAnimatorController = spam;
             health = 10; attack = 1; speed = 0.5f;
         }
-        else if (rand == 4) // it's horse
+        else if (virusType == 4) // it's horse
         {
             anim.runtimeAnimatorController = horse;
             health = 100; attack = 0; speed = 0.5f;
         }
 
         // A random collider width from 0.1 to 1.1 varies when this unit makes contact.
-        float x = Random.Range(0.1f, 1.1f);
-        GetComponent<BoxCollider2D>().size = new Vector2(x, 1.28f);
+        float width = Random.Range(0.1f, 1.1f);
+        GetComponent<BoxCollider2D>().size = new Vector2(width, 1.28f);
         oldFrameCount = Time.frameCount;
-        this.x = transform.position.x;
-        this.y = transform.position.y;
-        this.z = transform.position.z;
+        x = transform.position.x;
+        y = transform.position.y;
+        z = transform.position.z;
         moving = true;
     }
 
@@ -105,7 +105,7 @@ public class VirusScript : MonoBehaviour
         // stopped.
         if ((col.tag == "virus2" && tag == "virus") || (col.tag == "virus" && tag == "virus2") || (col.tag == "Player1" && tag == "virus2") || (col.tag == "Player2" && tag == "virus"))
         {
-            if (rand != 4)
+            if (virusType != 4)
             {
                 // Damage is dealt every physics step while the units overlap, not once per
                 // contact.
@@ -130,7 +130,7 @@ public class VirusScript : MonoBehaviour
     /// </summary>
     public void TakeDamage(int _damage)
     {
-        if(rand != 4)
+        if(virusType != 4)
             health -= _damage;
         Instantiate(sfxAttack);
     }
@@ -142,7 +142,7 @@ public class VirusScript : MonoBehaviour
 
     public int GetVirusType()
     {
-        return rand;
+        return virusType;
     }
 
 }
