@@ -45,8 +45,7 @@ public class spawnWeb : MonoBehaviour {
                 }
 
                 //Create Random Obstacles
-                int
-                    index = Random.Range(0, 8);
+                int index = Random.Range(0, 8);
 
                 // Obstacles are only tried when a website spawns, with a one in eight chance each
                 // time.

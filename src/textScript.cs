@@ -35,8 +35,7 @@ public class textScript : MonoBehaviour {
 		// from repeating every frame.
 		if(scene == 2 && !moved)
         {
-            Vector3 pos = new Vector3(transform.position.x, transform.position.y - 348, transform.position.z);
-            transform.position = pos;
+            transform.position = new Vector3(transform.position.x, transform.position.y - 348, transform.position.z);
             moved = true;
         }
 
