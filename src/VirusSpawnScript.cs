@@ -2,11 +2,11 @@ using UnityEngine;
 
 // spawns viruses and charges players' points for them
 
+/// <summary>
+/// Reads the shared GameManager pause flag and charges tokens through UIManager.
+/// </summary>
 public class VirusSpawnScript : MonoBehaviour {
 
-    /// <summary>
-    /// Reads the shared GameManager pause flag and charges tokens through UIManager.
-    /// </summary>
     float xLeft, xRight, yLeft, yRight, zLeft, zRight;
     public GameObject Virus, Virus2;
     public Transform Email, Fire;
